@@ -51,7 +51,7 @@ public class LevelSelectionScript : MonoBehaviour {
 		
 		
 		if(Constansts.isFromGamePlay){
-			adsManager.ShowInterstitial();
+			if(adsManager) adsManager.ShowInterstitial();
 			StartCoroutine(ShowRateDialog());
 		}
 
@@ -66,7 +66,7 @@ public class LevelSelectionScript : MonoBehaviour {
 		PlayerPrefs.SetInt("RateCount", PlayerPrefs.GetInt("RateCount", 0)+1);
 
 		Constansts.isFromGamePlay = false;
-		adsManager.LogEvent("LevelSelection");
+		if(adsManager) adsManager.LogEvent("LevelSelection");
 
 	}
 
