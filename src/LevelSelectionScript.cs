@@ -32,13 +32,13 @@ public class LevelSelectionScript : MonoBehaviour {
 			Transform level = levels.GetChild(i);
 			Transform stars = level.GetChild(1).FindChild("Stars");
 			Transform disabled = level.FindChild("disabled");
-			int j = PlayerPrefs.GetInt("Level"+(i+1)+"Stars");
+			int starCount = PlayerPrefs.GetInt("Level"+(i+1)+"Stars");
 
 			if(PlayerPrefs.GetInt("Unlocked Levels", 1)-1 >= i){
 				disabled.gameObject.SetActive(false);
 			}
 
-			for(int k = 0; k < j;k++){
+			for(int k = 0; k < starCount;k++){
 				GameObject star = stars.GetChild(k).gameObject;
 				star.SetActive(true);
 			}
